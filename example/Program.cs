@@ -83,6 +83,7 @@ public static class Program
         Set(market, "answerTexts", new[] { "К воротам", "В башню" });
         Set(market, "deltaReputation", 2);
         Set(market, "deltaMoney", -20);
+        Set(market, "costGold", 1);
         Set(tower, "storyText", "Стражник пускает в башню лишь того, у кого есть золото.");
         Set(tower, "nextStates", new[] { start });
         Set(tower, "answerTexts", new[] { "К воротам" });

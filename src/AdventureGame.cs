@@ -46,12 +46,18 @@ public class AdventureGame : MonoBehaviour
 
     /// <summary>
     /// A state whose cost exceeds any current resource is not entered; the oops state is shown
-    /// instead with a single choice leading back to the current state.
+    /// instead with a single choice leading back to the current state, whose cost is not checked
+    /// again.
     /// </summary>
     private void ManageState(State nextPlease)
     {
-        
-        if (!(nextPlease.GetMagicCosts() > gamer.magic
+        // Resources reset only when leaving the starting state, before the next state's cost is
+        // checked, so each playthrough begins from the start values.
+        if(state == startingState)
+        {
+            gamer.Reset();
+        }
+        if (nextPlease == prevState || !(nextPlease.GetMagicCosts() > gamer.magic
             || nextPlease.GetReputationCosts() > gamer.reputation
             || nextPlease.GetGoldCosts() > gamer.gold))
         {
@@ -70,12 +76,6 @@ public class AdventureGame : MonoBehaviour
             }
             else
             {
-                // Resources reset only when leaving the starting state, so each playthrough begins
-                // from the start values.
-                if(state == startingState)
-                {
-                    gamer.Reset();
-                }
                 state = nextPlease;
                 state.UpdatePlayersResources(gamer);
             }
