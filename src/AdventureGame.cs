@@ -49,7 +49,7 @@ public class AdventureGame : MonoBehaviour
     /// instead with a single choice leading back to the current state, whose cost is not checked
     /// again.
     /// </summary>
-    private void ManageState(State nextPlease)
+    private void ManageState(State nextState)
     {
         // Resources reset only when leaving the starting state, before the next state's cost is
         // checked, so each playthrough begins from the start values.
@@ -57,18 +57,18 @@ public class AdventureGame : MonoBehaviour
         {
             gamer.Reset();
         }
-        if (nextPlease == prevState || !(nextPlease.GetMagicCosts() > gamer.magic
-            || nextPlease.GetReputationCosts() > gamer.reputation
-            || nextPlease.GetGoldCosts() > gamer.gold))
+        if (nextState == prevState || !(nextState.GetMagicCosts() > gamer.magic
+            || nextState.GetReputationCosts() > gamer.reputation
+            || nextState.GetGoldCosts() > gamer.gold))
         {
             // Returning from oops to the remembered state redraws it without applying its resource
             // changes a second time.
-            if (nextPlease == prevState)
+            if (nextState == prevState)
             {
                 prevState = null;
-                state = nextPlease;
+                state = nextState;
             }
-            else if (nextPlease == goAway)
+            else if (nextState == goAway)
             {
                 // Reaching goAway leaves this scene, so the UI update below runs against a scene
                 // being replaced.
@@ -76,7 +76,7 @@ public class AdventureGame : MonoBehaviour
             }
             else
             {
-                state = nextPlease;
+                state = nextState;
                 state.UpdatePlayersResources(gamer);
             }
         }
