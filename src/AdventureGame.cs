@@ -97,20 +97,20 @@ public class AdventureGame : MonoBehaviour
         magic.text = gamer.magic.ToString();
         // Buttons beyond the number of next states are hidden, so a click can never index past the
         // array.
-        int nextStatesQua = state.GetNextStates().Length;
+        int nextStatesCount = state.GetNextStates().Length;
         //ここでUIが作られる
-        firstButton.gameObject.SetActive(nextStatesQua >= 1);
-        secondButton.gameObject.SetActive(nextStatesQua >= 2);
-        thirdButton.gameObject.SetActive(nextStatesQua >= 3);
-        if (nextStatesQua >= 1)
+        firstButton.gameObject.SetActive(nextStatesCount >= 1);
+        secondButton.gameObject.SetActive(nextStatesCount >= 2);
+        thirdButton.gameObject.SetActive(nextStatesCount >= 3);
+        if (nextStatesCount >= 1)
         {
             firstButton.GetComponentInChildren<Text>().text = state.GetAnswerTexts()[0];
         }
-        if (nextStatesQua >= 2)
+        if (nextStatesCount >= 2)
         {
             secondButton.GetComponentInChildren<Text>().text = state.GetAnswerTexts()[1];
         }
-        if (nextStatesQua >= 3)
+        if (nextStatesCount >= 3)
         {
             thirdButton.GetComponentInChildren<Text>().text = state.GetAnswerTexts()[2];
         }
